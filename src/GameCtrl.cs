@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using HKEvent;
+using PridaRio;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -515,9 +515,12 @@ public class GameCtrl : Singleton<GameCtrl>
 
     public void ReleaseCurLevel()
     {
-        // curUnit must already be set; calling this before any LoadLevel would dereference null.
-        curUnit.gameObject.SetActive(false);
-        curUnit.transform.parent = null;
+        // curUnit is null until the first LoadLevel has picked a unit.
+        if (curUnit != null)
+        {
+            curUnit.gameObject.SetActive(false);
+            curUnit.transform.parent = null;
+        }
         if (curGameLevel != null)
         {
             curGameLevel.Release();
