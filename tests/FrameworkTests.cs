@@ -11,7 +11,7 @@ public class FrameworkTests
     {
         Engine.Reset();
         Localization localization = Singleton<Localization>.Instance;
-        Assert.Equal("Success!", localization.GetString("success"));
+        Assert.Equal("Not enough coins", localization.GetString("coin_noenough"));
         Assert.Equal("no_such_key", localization.GetString("no_such_key"));
         Assert.Equal("+25 coins", localization.GetFormatString("add_coin_tip", 25));
     }

@@ -101,7 +101,7 @@ public class GameTests
         Assert.True(game.playPanel.barBgTweenColor.enabled);
         Assert.NotEqual(Color.white, game.playPanel.barBg.color);
         Play.Do("wait 18");
-        Assert.Equal("Failed", Play.Text("resultText"));
+        Assert.Equal("failure", Play.Text("resultText"));
         Assert.True(Play.Shown("buttonRestart"));
     }
 
@@ -174,7 +174,7 @@ public class GameTests
         Play.Do("touch Goal Unit", "wait 0.4");
         Assert.False(Play.Shown("resultText"));
         Play.Do("wait 1.5");
-        Assert.Equal("Success!", Play.Text("resultText"));
+        Assert.Equal("success", Play.Text("resultText"));
         Assert.Equal(1f, game.resultPanel.starts[2].transform.localScale.x);
         Assert.Equal(3, game.GetLevelStar(1));
         Assert.Equal(2, game.CurMaxLevelId);

@@ -100,18 +100,18 @@ public class LevelComponentTests
         result.Win();
         result.Lose();
         Play.Do("wait 1");
-        Assert.Equal("Success!", Play.Text("resultText"));
+        Assert.Equal("success", Play.Text("resultText"));
 
         Play.Do("click buttonNext");
         game.curGameLevel.GetComponent<EventResult>().Result(false);
         Play.Do("wait 1");
-        Assert.Equal("Failed", Play.Text("resultText"));
+        Assert.Equal("failure", Play.Text("resultText"));
 
         Play.Do("click buttonRestart");
         game.curGameLevel.GetComponent<EventResult>().Jump();
         Play.Do("wait 1.5");
         Assert.Equal("(4.25, -1.90, 0.00)", game.curUnitAnimation.transform.position.ToString());
-        Assert.Equal("Success!", Play.Text("resultText"));
+        Assert.Equal("success", Play.Text("resultText"));
 
         Play.Do("click buttonNext");
         new GameObject("success").AddComponent<EventSuccessAnimation>().Jump();
@@ -356,8 +356,8 @@ public class LevelComponentTests
         line.gameObject1 = new GameObject("end1");
         line.gameObject2 = new GameObject("end2");
         line.gameObject2.transform.position = new Vector3(1f, 2f, 0f);
-        new GameObject("label").AddComponent<LocalizationText>().key = "success";
-        TextMesh mesh = new GameObject("failure").AddComponent<LocalizationMeshText>().GetComponent<TextMesh>();
+        new GameObject("label").AddComponent<LocalizationText>().key = "guide_play_tip";
+        TextMesh mesh = new GameObject("coin_noenough").AddComponent<LocalizationMeshText>().GetComponent<TextMesh>();
         NPCMove npc = new GameObject("npc").AddComponent<NPCMove>();
         npc.moveDirection = 1;
         Engine.Frames(0.2f);
@@ -368,8 +368,8 @@ public class LevelComponentTests
         Engine.Frame();
         Assert.Equal("(-1.00, 0.00, 0.00)", renderer.GetPosition(0).ToString());
         Assert.Equal(0.05f, renderer.startWidth);
-        Assert.Equal("Success!", Host.Find("label").GetComponent<Text>().text);
-        Assert.Equal("Failed", mesh.text);
+        Assert.Equal("Watch a video for a free hint", Host.Find("label").GetComponent<Text>().text);
+        Assert.Equal("Not enough coins", mesh.text);
         float walked = npc.transform.position.x;
         Assert.True(walked > 0.5f);
         npc.StopMove();
