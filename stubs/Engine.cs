@@ -48,37 +48,27 @@ namespace UnityEngine
             Input.Clear();
         }
 
-        /// <summary>Every object in the scene, parents before children, in sibling order.</summary>
-        public static List<GameObject> AllObjects()
-        {
-            List<GameObject> all = new List<GameObject>();
-            foreach (Transform root in roots.ToArray())
-            {
-                Collect(root, all, false);
-            }
-            return all;
-        }
-
+        /// <summary>Every active object, parents before children, in sibling order.</summary>
         public static List<GameObject> ActiveObjects()
         {
             List<GameObject> all = new List<GameObject>();
             foreach (Transform root in roots.ToArray())
             {
-                Collect(root, all, true);
+                Collect(root, all);
             }
             return all;
         }
 
-        static void Collect(Transform tsf, List<GameObject> all, bool activeOnly)
+        static void Collect(Transform tsf, List<GameObject> all)
         {
-            if (activeOnly && !tsf.gameObject.activeInHierarchy)
+            if (!tsf.gameObject.activeInHierarchy)
             {
                 return;
             }
             all.Add(tsf.gameObject);
             foreach (Transform child in tsf.children.ToArray())
             {
-                Collect(child, all, activeOnly);
+                Collect(child, all);
             }
         }
 
@@ -201,12 +191,12 @@ namespace UnityEngine
         /// Calls the method of that name on the class or its bases, private ones too; one that
         /// returns IEnumerator runs as a coroutine.
         /// </summary>
-        public static object Send(MonoBehaviour behaviour, string message, params object[] args)
+        public static void Send(MonoBehaviour behaviour, string message, params object[] args)
         {
             MethodInfo method = FindMethod(behaviour.GetType(), message, args.Length);
             if (method == null || behaviour.destroyed)
             {
-                return null;
+                return;
             }
             object result;
             try
@@ -220,9 +210,8 @@ namespace UnityEngine
             }
             if (result is IEnumerator routine)
             {
-                return behaviour.StartCoroutine(routine);
+                behaviour.StartCoroutine(routine);
             }
-            return result;
         }
 
         static MethodInfo FindMethod(Type type, string name, int argCount)
