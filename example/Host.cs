@@ -69,7 +69,8 @@ public static class Host
         if (words.Length > 1 && words[0] != "wait" && (target == null || words[0] == "touch" && other == null))
         {
             Console.WriteLine("no active object " + (target == null ? words[1] : words[2]));
-            words[0] = "none";
+            Engine.Frame();
+            return;
         }
         switch (words[0])
         {
@@ -100,8 +101,6 @@ public static class Host
                 break;
             case "show":
                 Show();
-                break;
-            case "none":
                 break;
             default:
                 Console.WriteLine("unknown command: " + words[0]);
