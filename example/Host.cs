@@ -63,12 +63,18 @@ public static class Host
             return;
         }
         Console.WriteLine("> " + line);
-        int nth = words.Length > 2 && words[0] != "touch" ? int.Parse(words[2]) : 1;
+        int nth = 1;
+        float seconds = 0f;
+        bool needsWord = Array.IndexOf(new[] { "click", "press", "release", "touch", "wait" }, words[0]) >= 0;
+        string slip = needsWord && words.Length < (words[0] == "touch" ? 3 : 2) ? "missing " + (words[0] == "wait" ? "seconds" : "name") + ": " + words[0]
+            : words[0] == "wait" && !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) ? "not a number: " + words[1]
+            : words.Length > 2 && words[0] != "touch" && !int.TryParse(words[2], out nth) ? "not a number: " + words[2]
+            : null;
         GameObject target = words.Length > 1 && words[0] != "wait" ? Find(words[1], nth) : null;
         GameObject other = words.Length > 2 && words[0] == "touch" ? Find(words[2], 1) : null;
-        if (words.Length > 1 && words[0] != "wait" && (target == null || words[0] == "touch" && other == null))
+        if (slip != null || words.Length > 1 && words[0] != "wait" && (target == null || words[0] == "touch" && other == null))
         {
-            Console.WriteLine("no active object " + (target == null ? words[1] : words[2]));
+            Console.WriteLine(slip ?? "no active object " + (target == null ? words[1] : words[2]));
             Engine.Frame();
             return;
         }
@@ -97,7 +103,7 @@ public static class Host
                 Touch(other, target);
                 break;
             case "wait":
-                Engine.Frames(float.Parse(words[1], CultureInfo.InvariantCulture));
+                Engine.Frames(seconds);
                 break;
             case "show":
                 Show();
