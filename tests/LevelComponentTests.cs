@@ -208,6 +208,9 @@ public class LevelComponentTests
         moveAdd.MoveAdd();
         Assert.Equal("(2.00, 4.00, 0.00)", box.transform.localPosition.ToString());
 
+        GameObject turned = new GameObject("turned");
+        turned.transform.localEulerAngles = new Vector3(0f, 0f, 30f);
+        box.transform.SetParent(turned.transform);
         EventAddRotation rotation = box.AddComponent<EventAddRotation>();
         rotation.targetTsf = box.transform;
         rotation.AddRotation(90);
