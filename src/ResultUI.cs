@@ -26,6 +26,7 @@ public class ResultUI : BasePanelUI
 
     public void ShowResult(bool result)
     {
+        buttonMain.gameObject.SetActive(true);
         if (result == true)
         {
             int star = Singleton<GameCtrl>.Instance.playPanel.GetStar();
