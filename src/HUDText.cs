@@ -20,8 +20,10 @@ public class HUDText : MonoBehaviour {
         reduceSecRoot.position = pos;
         reduceSecText.text = string.Format("+{0}S", sec);
         reduceSecText.color = reduceSecStartColor;
-        // Colour and local position are reset first, so each call starts from the origin at the
-        // start colour.
+        // An earlier call's tweens are killed and colour and local position are reset first, so
+        // each call starts from the origin at the start colour.
+        reduceSecText.rectTransform.DOKill();
+        reduceSecText.DOKill();
         reduceSecText.rectTransform.localPosition = Vector3.zero;
 
         Tweener tw = reduceSecText.rectTransform.DOLocalMove(new Vector3(0, 30), 0.5f);

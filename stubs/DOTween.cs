@@ -1,6 +1,7 @@
 // Stand-in for DOTween (DG.Tweening): a small working tween engine. Tweens advance every frame,
 // take their start value on their first update, Restart replays from it, Complete jumps to the
-// end and fires OnComplete, auto-kill is on unless turned off. Every ease runs linear.
+// end and fires OnComplete, auto-kill is on unless turned off, DOKill drops a target's tweens.
+// Every ease runs linear.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -26,14 +27,16 @@ namespace DG.Tweening
         internal static readonly List<Tween> running = new List<Tween>();
         public TweenCallback onComplete;
         internal bool autoKill = true;
+        internal readonly object target;
         readonly float duration;
         readonly Func<Action<float>> setup;
         Action<float> apply;
         float elapsed;
         bool playing = true;
 
-        internal Tween(float duration, Func<Action<float>> setup)
+        internal Tween(object target, float duration, Func<Action<float>> setup)
         {
+            this.target = target;
             this.duration = duration;
             this.setup = setup;
             running.Add(this);
@@ -120,14 +123,14 @@ namespace DG.Tweening
 
     public sealed class Tweener : Tween
     {
-        internal Tweener(float duration, Func<Action<float>> setup) : base(duration, setup)
+        internal Tweener(object target, float duration, Func<Action<float>> setup) : base(target, duration, setup)
         {
         }
     }
 
     public sealed class Sequence : Tween
     {
-        internal Sequence(float duration, Func<Action<float>> setup) : base(duration, setup)
+        internal Sequence(object target, float duration, Func<Action<float>> setup) : base(target, duration, setup)
         {
         }
     }
@@ -154,9 +157,9 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static Tweener To(Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration)
+        static Tweener To(Transform target, Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration)
         {
-            return new Tweener(duration, () =>
+            return new Tweener(target, duration, () =>
             {
                 Vector3 start = getter();
                 return t => setter(Vector3.LerpUnclamped(start, end, t));
@@ -165,22 +168,22 @@ namespace DG.Tweening
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return To(() => target.position, v => target.position = v, endValue, duration);
+            return To(target, () => target.position, v => target.position = v, endValue, duration);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return To(() => target.localPosition, v => target.localPosition = v, endValue, duration);
+            return To(target, () => target.localPosition, v => target.localPosition = v, endValue, duration);
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
-            return To(() => target.localScale, v => target.localScale = v, new Vector3(endValue, endValue, endValue), duration);
+            return To(target, () => target.localScale, v => target.localScale = v, new Vector3(endValue, endValue, endValue), duration);
         }
 
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration)
         {
-            return To(() => target.localEulerAngles, v => target.localEulerAngles = v, endValue, duration);
+            return To(target, () => target.localEulerAngles, v => target.localEulerAngles = v, endValue, duration);
         }
 
         /// <summary>LocalAxisAdd turns by the given angles from where the object stands.</summary>
@@ -188,28 +191,34 @@ namespace DG.Tweening
         {
             if (mode == RotateMode.LocalAxisAdd)
             {
-                return new Tweener(duration, () =>
+                return new Tweener(target, duration, () =>
                 {
                     Vector3 start = target.localEulerAngles;
                     return t => target.localEulerAngles = start + endValue * t;
                 });
             }
-            return To(() => target.eulerAngles, v => target.eulerAngles = v, endValue, duration);
+            return To(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration);
         }
 
         /// <summary>Moves to the end while rising by the jump power on the way.</summary>
         public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
         {
-            return new Sequence(duration, () =>
+            return new Sequence(target, duration, () =>
             {
                 Vector3 start = target.position;
                 return t => target.position = Vector3.LerpUnclamped(start, endValue, t) + new Vector3(0f, jumpPower * (float)Math.Abs(Math.Sin(Math.PI * numJumps * t)), 0f);
             });
         }
 
+        /// <summary>Kills the target's tweens where they stand; their OnComplete does not fire.</summary>
+        public static int DOKill(this Component target)
+        {
+            return Tween.running.RemoveAll(tween => tween.target == target);
+        }
+
         public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
-            return new Tweener(duration, () =>
+            return new Tweener(target, duration, () =>
             {
                 float start = target.color.a;
                 return t => target.color = new Color(target.color.r, target.color.g, target.color.b, start + (endValue - start) * t);
@@ -218,7 +227,7 @@ namespace DG.Tweening
 
         public static Tweener DOColor(this Graphic target, Color endValue, float duration)
         {
-            return new Tweener(duration, () =>
+            return new Tweener(target, duration, () =>
             {
                 Color start = target.color;
                 return t => target.color = Color.LerpUnclamped(start, endValue, t);
