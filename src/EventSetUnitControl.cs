@@ -23,7 +23,7 @@ public class EventSetUnitControl : MonoBehaviour {
     /// Searched among the unit's children and may be null. The animation methods check for null,
     /// the movement methods do not.
     /// </summary>
-    public UnitAnimation Animation2 {
+    public UnitAnimation UnitAnimation {
         get {
             if (null == animation) {
                 animation = Singleton<GameCtrl>.Instance.curUnit.GetComponentInChildren<UnitAnimation>();
@@ -61,14 +61,14 @@ public class EventSetUnitControl : MonoBehaviour {
     }
 
     public void EnableAnimation() {
-        if(null != Animation2) {
-            Animation2.enabled = true;
+        if(null != UnitAnimation) {
+            UnitAnimation.enabled = true;
         }
     }
 
     public void DisableAnimation() {
-        if (null != Animation2) {
-            Animation2.enabled = false;
+        if (null != UnitAnimation) {
+            UnitAnimation.enabled = false;
         }
     }
 
