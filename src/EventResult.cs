@@ -89,7 +89,7 @@ public class EventResult : MonoBehaviour {
     }
 
     void Down() {
-        Tweener tw = unitTsf.DOMove(targetPos + down, downTime);
+        unitTsf.DOMove(targetPos + down, downTime);
         // The win is reported as the 0.1 s drop starts, not when it ends.
         Singleton<GameCtrl>.Instance.GameOver(true);
     }

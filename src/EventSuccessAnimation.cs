@@ -41,6 +41,6 @@ public class EventSuccessAnimation : MonoBehaviour {
     }
 
     void Down() {
-        Tweener tw = unitTsf.DOMove(targetPos, downTime);
+        unitTsf.DOMove(targetPos, downTime);
     }
 }
