@@ -38,7 +38,7 @@ public class ShopUI : BasePanelUI
 
     private ShopUIItem CreateShopItem()
     {
-        GameObject go = Instantiate(shopItemPrefab) as GameObject;
+        GameObject go = Instantiate(shopItemPrefab);
         go.transform.parent = gridTsf;
         go.transform.localScale = Vector3.one;
         go.SetActive(true);
