@@ -66,7 +66,7 @@ public class PlayPanel : BasePanelUI {
         base.Init();
         rootRect.gameObject.SetActive(false);
 
-        Singleton<PridaRio.EventManager>.Instance.Register("Event_Update_Tip_Count", UpdateTipCountEvent);
+        Singleton<PridaRio.EventManager>.Instance.Register(UConst.Event_Update_Tip_Count, UpdateTipCountEvent);
     }
 
     public override void BtnEvent()
@@ -334,7 +334,7 @@ public class PlayPanel : BasePanelUI {
     {
         base.OnRealse();
 
-        Singleton<PridaRio.EventManager>.Instance.UnRegister("Event_Update_Tip_Count", UpdateTipCountEvent);
+        Singleton<PridaRio.EventManager>.Instance.UnRegister(UConst.Event_Update_Tip_Count, UpdateTipCountEvent);
     }
 
 

@@ -49,17 +49,17 @@ public class TipUI : BasePanelUI
                     }
                     else if (showResult == ShowResult.Failed)
                     {
-                        Singleton<UIManager>.Instance.GetPanel<MessageTipUI>("MessageTipUI").ShowTip(Singleton<Localization>.Instance.GetString("ads_skip_or_fail"), 2.0f);
+                        Singleton<UIManager>.Instance.GetPanel<MessageTipUI>(UConst.MessageTipUI_PrefabName).ShowTip(Singleton<Localization>.Instance.GetString("ads_skip_or_fail"), 2.0f);
                     }
                     else if (showResult == ShowResult.Skipped)
                     {
-                        Singleton<UIManager>.Instance.GetPanel<MessageTipUI>("MessageTipUI").ShowTip(Singleton<Localization>.Instance.GetString("ads_skip_or_fail"), 2.0f);
+                        Singleton<UIManager>.Instance.GetPanel<MessageTipUI>(UConst.MessageTipUI_PrefabName).ShowTip(Singleton<Localization>.Instance.GetString("ads_skip_or_fail"), 2.0f);
                     }
                 });
             }
             else
             {
-                Singleton<UIManager>.Instance.GetPanel<MessageTipUI>("MessageTipUI").ShowTip(Singleton<Localization>.Instance.GetString("ads_skip_or_fail"), 2.0f);
+                Singleton<UIManager>.Instance.GetPanel<MessageTipUI>(UConst.MessageTipUI_PrefabName).ShowTip(Singleton<Localization>.Instance.GetString("ads_skip_or_fail"), 2.0f);
             }
 
         });
